@@ -508,8 +508,8 @@ public class PickupItemManager : WorldItemManager
     }
 
     /// <summary>
-    /// Alternates through Middle. For example, with nextLane Right: Middle to Right, then back to
-    /// Middle, then to the lane valued -Right.
+    /// Alternates through Center. For example, with nextLane Right: Center to Right, then back to
+    /// Center, then to the lane valued -Right.
     /// </summary>
     private bool SwitchLanes()
     {
@@ -523,7 +523,7 @@ public class PickupItemManager : WorldItemManager
 
         currentLane = nextLane;
 
-        if (switchFrom == Lane.Middle)
+        if (switchFrom == Lane.Center)
             nextLane = switchFrom;
         else
             nextLane = (Lane)(-(int)switchFrom);

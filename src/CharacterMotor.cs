@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CharacterMotor : MonoBehaviour
+{
+    public float laneWidth = 2.4f;
+}

@@ -1,0 +1,6 @@
+[System.Serializable]
+public class GameEvent
+{
+    public GameEventType type;
+    public string inputValue;
+}

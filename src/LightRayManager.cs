@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class LightRayManager : MonoBehaviour
+{
+    public Color tint;
+}

@@ -1,0 +1,16 @@
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void TheExampleSceneLaysStarsInLoadedModulesAndThePlayerCollectsSome()
+    {
+        Scenes.New();
+        DemoScene scene = Program.Build();
+        scene.Activate();
+        scene.Run(3f);
+
+        Assert.Contains(scene.levelBuilder.activeModules[0], scene.pickupItemManager.itemParents);
+        Assert.True(scene.gameState.stars > 0);
+    }
+}
