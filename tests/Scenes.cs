@@ -1,5 +1,8 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The stand-in keeps one scene in static state.
@@ -16,6 +19,28 @@ static class Scenes
         PickupItemManager.lastPickupTime = 0;
         PickupItemManager.audioPitch = 1;
         return new DemoScene();
+    }
+
+    /// <summary>
+    /// Activates the scene and runs a few frames with the player standing still, so the loaded
+    /// modules are populated.
+    /// </summary>
+    public static void Lay(DemoScene scene)
+    {
+        scene.Activate();
+        scene.Run(0.3f, 0);
+    }
+
+    public static List<int> Span(int from, int to) => Enumerable.Range(from, to - from + 1).ToList();
+
+    /// <summary>
+    /// The indices of the lane's points that have an active star on them.
+    /// </summary>
+    public static List<int> Stars(WorldItemManager manager, LevelModule module, Lane lane)
+    {
+        PointSet points = module.Points(lane);
+        return Enumerable.Range(0, points.Count).Where(i => manager.loadedItems.Exists(item => item.gameObject.activeSelf
+            && item.position == points.GetPointTransform(i).position + manager.itemOffset)).ToList();
     }
 
     /// <summary>
