@@ -31,6 +31,15 @@ static class Scenes
         scene.Run(0.3f, 0);
     }
 
+    /// <summary>
+    /// Moves the player onto the target and runs one frame.
+    /// </summary>
+    public static void Touch(DemoScene scene, Transform target)
+    {
+        scene.player.position = target.position;
+        StandIn.Step();
+    }
+
     public static List<int> Span(int from, int to) => Enumerable.Range(from, to - from + 1).ToList();
 
     /// <summary>
