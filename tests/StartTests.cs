@@ -10,7 +10,7 @@ public class StartTests
         scene.Activate();
         scene.Run(3f);
 
-        Assert.Contains(scene.levelBuilder.activeModules[0], scene.pickupItemManager.itemParents);
+        Assert.Contains(scene.pickupItemManager.itemParents, parent => parent == scene.levelBuilder.activeModules[0]);
         Assert.True(scene.gameState.stars > 0);
     }
 }
