@@ -89,5 +89,10 @@ namespace UnityEngine
         {
             return StandIn.objects.FirstOrDefault(go => go.tag == tag && go.activeInHierarchy);
         }
+
+        public static GameObject[] FindGameObjectsWithTag(string tag)
+        {
+            return StandIn.objects.Where(go => go.tag == tag && go.activeInHierarchy).ToArray();
+        }
     }
 }
