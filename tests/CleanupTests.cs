@@ -39,7 +39,7 @@ public class CleanupTests
     }
 
     [Fact]
-    public void UnloadingAModuleTakesBackItsStarsButNotAnAdvancingItems()
+    public void UnloadingAModuleTakesBackItsStarsButNotAnAdvancingItem()
     {
         DemoScene scene = Scenes.New();
         LevelModule first = scene.AddModule("Module00");
