@@ -65,9 +65,11 @@ public class ObstacleRemoverRaycast : MonoBehaviour
 
     void OnDrawGizmos()
     {
-        Vector3 right = orginTransform.right;
-        Vector3 rayOrigin = orginTransform.position + orginTransform.TransformDirection(offset);
-        Vector3 rayDirection = orginTransform.TransformDirection(direction);
+        // Awake's fallback to the own transform, for the editor before Awake has run.
+        Transform origin = orginTransform != null ? orginTransform : transform;
+        Vector3 right = origin.right;
+        Vector3 rayOrigin = origin.position + origin.TransformDirection(offset);
+        Vector3 rayDirection = origin.TransformDirection(direction);
 
         // In the editor Awake has not run, so `playerMotor` is null and the 2.4 width stands in.
         right *= playerMotor != null ? playerMotor.laneWidth : 2.4f;

@@ -32,6 +32,7 @@ public class PickupItem : WorldItem
     /// </summary>
     private bool[] initialRenderStates;
     private ParticleSystem.EmissionModule trailVfxEmmiter;
+    private float trailVfxRate;
     private string animName;
 
     protected override void Awake()
@@ -62,7 +63,10 @@ public class PickupItem : WorldItem
             anim = GetComponent<Animation>();
 
         if (trailVfx != null)
+        {
             trailVfxEmmiter = trailVfx.emission;
+            trailVfxRate = trailVfxEmmiter.rateOverTimeMultiplier;
+        }
 
         if (moveToCharacter == null)
             moveToCharacter = GetComponentInChildren<MoveToCharacter>();
@@ -150,7 +154,7 @@ public class PickupItem : WorldItem
             audio.pitch = 1f;
 
         if (trailVfx != null)
-            trailVfxEmmiter.rateOverTimeMultiplier = 1f * trailVfxEmmiter.rateOverTime.constant;
+            trailVfxEmmiter.rateOverTimeMultiplier = trailVfxRate;
 
         if (anim != null)
         {

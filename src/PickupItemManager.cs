@@ -295,6 +295,7 @@ public class PickupItemManager : WorldItemManager
             }
             else
             {
+                pointIndex = 0;
                 // When the row limit is reached on an obstacle module, the lane is switched before
                 // anything is placed. If no switch succeeds, the module gets no row items.
                 if (itemsInRow >= maxItemsInARow && lastLoadedLevelModule.obstacle)
@@ -320,7 +321,7 @@ public class PickupItemManager : WorldItemManager
                 // placement.
                 laneCount = Enum.GetNames(typeof(Lane)).Length;
 
-                for (pointIndex = 0; pointIndex <= endAt;)
+                for (; pointIndex <= endAt;)
                 {
                     if (pt == null) break;
                     if (itemsPerModule >= maxPerModule) break;

@@ -69,6 +69,16 @@ public class StarLayingTests
         List<Transform> onObstacle = scene.pickupItemManager.itemParents.FindAll(parent => parent == obstacle.transform);
         Assert.Equal(2, onObstacle.Count);
         Assert.Equal(obstacle.transform.position.y + 3 + 1, scene.pickupItemManager.loadedItems[5].position.y);
+
+        // A row that ends its module at the limit: the obstacle module starts one gap into the
+        // next lane.
+        scene = Scenes.New();
+        scene.AddModule("Short", 10);
+        module = scene.AddModule("Obstacles00");
+        scene.AddObstacle(module, Lane.Center, 5, 7);
+        Scenes.Lay(scene);
+
+        Assert.Equal(Scenes.Span(1, 15), Scenes.Stars(scene.pickupItemManager, module, Lane.Right));
     }
 
     [Fact]

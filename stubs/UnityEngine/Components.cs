@@ -62,7 +62,6 @@ namespace UnityEngine
     {
         bool emissionEnabled = true;
         MinMaxCurve rate;
-        float rateMultiplier = 1;
 
         public bool isPlaying { get; private set; }
 
@@ -78,7 +77,8 @@ namespace UnityEngine
 
             public bool enabled { get => system.emissionEnabled; set => system.emissionEnabled = value; }
             public MinMaxCurve rateOverTime { get => system.rate; set => system.rate = value; }
-            public float rateOverTimeMultiplier { get => system.rateMultiplier; set => system.rateMultiplier = value; }
+            // A constant rate is its own multiplier: setting one sets the other.
+            public float rateOverTimeMultiplier { get => system.rate.constant; set => system.rate.constant = value; }
         }
 
         public struct MinMaxCurve
