@@ -151,7 +151,7 @@ public class PickupItemManager : WorldItemManager
                     // Both sides are cast to ushort, so a streak above 65535 wraps before the
                     // comparison.
                     if ((ushort)gameState.playStats.highestStreak < (ushort)streak)
-                        gameState.playStats.highestStreak = (CodeStage.AntiCheat.ObscuredTypes.ObscuredUShort)(ushort)streak;
+                        gameState.playStats.highestStreak = (ushort)streak;
                 }
 
                 // reset the streak

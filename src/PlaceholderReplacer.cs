@@ -28,7 +28,7 @@ public class PlaceholderReplacer : MonoBehaviour
         // 1 gives Range(1, 1), which always spawns.
         if (UnityEngine.Random.Range(1, chanceRatio) == 1)
         {
-            instancedObject = (Transform)Instantiate(placeholder, transform.position, transform.rotation);
+            instancedObject = Instantiate(placeholder, transform.position, transform.rotation);
         }
     }
     
