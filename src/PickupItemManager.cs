@@ -586,9 +586,7 @@ public class PickupItemManager : WorldItemManager
         if (parent == null)
             parent = Singlet<LevelBuilder>.Instance.GetLastLoadedModule();
 
-        Transform[] loadedObjects = new Transform[numberOfStars];
-
-        loadedObjects = Add(parent, 0, origin, Quaternion.identity, numberOfStars, true);
+        Transform[] loadedObjects = Add(parent, 0, origin, Quaternion.identity, numberOfStars, true);
 
         for (int i = 0; i < numberOfStars; i++)
         {

@@ -236,7 +236,7 @@ public class ThemeManager : MonoBehaviour
                         }
                         else if (Debug.isDebugBuild)
                         {
-                            Debug.Log("" + www.error);
+                            Debug.Log(www.error);
                         }
                     }
                 }
