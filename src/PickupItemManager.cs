@@ -258,7 +258,7 @@ public class PickupItemManager : WorldItemManager
 
                 // scatterDensity must be above zero. Density 10 gives 10, so up to 9 extra points
                 // are skipped. Above 100 gives 0, and every point is considered.
-                int randMin = 100 / scatterDensity;
+                int randMax = 100 / scatterDensity;
 
                 for (int j = 0; j < lanes.Length; j++)
                 {
@@ -287,9 +287,9 @@ public class PickupItemManager : WorldItemManager
                                 point.currentItem = newPickup;
                         }
 
-                        // The integer Range excludes randMin, and the loop adds one more step on
+                        // The integer Range excludes randMax, and the loop adds one more step on
                         // top.
-                        randPt += UnityEngine.Random.Range(0, randMin);
+                        randPt += UnityEngine.Random.Range(0, randMax);
                     }
                 }
             }
